@@ -491,7 +491,7 @@ public class csLobbyManager : MonoBehaviour
     }
 
 
-    public void PlaySound(int id, float vol)
+    public void PlaySound(int id, float vol = 1f)
     {
         sfxSc.PlaySound(id, false, vol * csData.Inst.SfxVol);
     }

@@ -1,0 +1,60 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+// puts each wave's monsters a little ahead of the knight
+public class csSpawnManager : MonoBehaviour {
+	public csEnemy[] enemies;	// monster prefabs, one picked at random
+	public csEnemy boss;	// boss prefab (last wave of a stage)
+	public int count = 3;	// monsters per wave
+	public float ahead = 4f, gap = 1f;	// distance of the first from the knight, between them
+	[HideInInspector] public int wave;
+
+	List<csEnemy> made = new List<csEnemy>(), from = new List<csEnemy>();
+
+	static csSpawnManager inst;
+	public static csSpawnManager Inst {
+		get {
+			if(inst == null) {
+				inst = FindObjectOfType<csSpawnManager>();
+			}
+			return inst;
+		}
+	}
+
+	void Start() {
+		wave = (int)csData.Inst.wave;
+	}
+
+	public void Spawn() {
+		wave++;
+		bool bossWave = wave % csData.Inst.WavePerStage == 0;
+		Vector3 pos = csGameManager.Inst.playerSc.chTf.position;
+		for(int i = 0; i < count; i++) {
+			bool b = bossWave && i == count - 1;
+			csEnemy e = Get(b ? boss : enemies[Random.Range(0, enemies.Length)]);
+			e.isBoss = b;
+			int m = b ? 5 : 1;
+			csStat s = e.GetComponent<csStat>();
+			s.MHP = (20 + 10 * wave) * m;
+			s.At = (5 + 2 * wave) * (b ? 2 : 1);
+			s.Df = wave / 2;
+			s.Lk = 3;
+			s.Gold = (5 + 5 * wave) * m;
+			e.transform.position = pos + Vector3.right * (ahead + i * gap);
+			csGameManager.Inst.enemyList.Add(e);
+			e.gameObject.SetActive(true);
+		}
+	}
+
+	// a hidden monster made from prefab p, or a new copy
+	csEnemy Get(csEnemy p) {
+		for(int i = 0; i < made.Count; i++) {
+			if(from[i] == p && !made[i].gameObject.activeSelf) { return made[i]; }
+		}
+		csEnemy e = Instantiate(p);
+		e.gameObject.SetActive(false);
+		made.Add(e);
+		from.Add(p);
+		return e;
+	}
+}
