@@ -130,7 +130,7 @@ public static class Scenes {
 		Add<tk2dSprite>("leftReg3", body);
 		Add<tk2dSprite>("rightReg4", body);
 		Obj("aura", body, false);
-		GameObject pet = Obj("pet0", null, false, -1f);
+		GameObject pet = Obj("pet0", player.transform, false, -1f);
 		Anim(pet);
 		gm.pets[0] = pet.AddComponent<csPet>();
 
@@ -208,6 +208,9 @@ public static class Scenes {
 	static csEnemy Enemy(string name, int id) {
 		GameObject go = Unit(name, null, false);
 		go.transform.localEulerAngles = new Vector3(0f, 180f, 0f);
+		csStat s = go.GetComponent<csStat>();
+		s.Range = 1f;
+		s.FindGap = 1.5f;
 		Add<tk2dClippedSprite>("hpBar", go.transform);
 		csEnemy e = go.AddComponent<csEnemy>();
 		e.id = id;

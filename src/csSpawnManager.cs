@@ -35,8 +35,8 @@ public class csSpawnManager : MonoBehaviour {
 			e.isBoss = b;
 			int m = b ? 5 : 1;
 			csStat s = e.GetComponent<csStat>();
-			s.MHP = (20 + 10 * wave) * m;
-			s.At = (5 + 2 * wave) * (b ? 2 : 1);
+			s.MHP = (20 + 8 * wave) * m;
+			s.At = (3 + wave) * (b ? 2 : 1);
 			s.Df = wave / 2;
 			s.Lk = 3;
 			s.Gold = (5 + 5 * wave) * m;
