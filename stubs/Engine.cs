@@ -26,7 +26,10 @@ namespace UnityEngine {
 		// clears objects, scenes, keys, time and input, so that each run starts afresh
 		public static void Reset(int seed = 0) {
 			if(OnReset != null) OnReset();
-			foreach(GameObject go in objects) go.destroyed = true;
+			foreach(GameObject go in objects) {
+				go.destroyed = true;
+				foreach(Component c in go.components) c.destroyed = true;
+			}
 			objects.Clear(); coroutines.Clear(); invokes.Clear(); scenes.Clear();
 			LeanTween.tweens.Clear();
 			PlayerPrefs.keys.Clear();
