@@ -111,6 +111,7 @@ namespace UnityEngine {
 				Log("scene " + name + " is not registered: an empty scene is loaded");
 				return;
 			}
+			Log("scene " + name + " loaded");
 			Load(scenes[index].Value);
 		}
 
