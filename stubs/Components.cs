@@ -90,6 +90,9 @@ namespace UnityEngine {
 			nextEvent = 0;
 		}
 
+		// a hidden object's animator starts over when shown again
+		void OnDisable() { playing = null; }
+
 		internal void Tick(float dt) {
 			AnimationClip clip = playing;
 			if(clip == null) return;
