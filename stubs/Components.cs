@@ -193,10 +193,6 @@ namespace UnityEngine {
 		public static void DeleteAll() { keys.Clear(); }
 	}
 
-	public static class Debug {
-		public static void Log(object message) { Engine.Log(message.ToString()); }
-	}
-
 	public enum KeyCode { Escape }
 	public enum SystemLanguage { English, Korean }
 	public enum TextAnchor { UpperCenter }

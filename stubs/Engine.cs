@@ -111,7 +111,7 @@ namespace UnityEngine {
 				Log("scene " + name + " is not registered: an empty scene is loaded");
 				return;
 			}
-			Log("scene " + name + " loaded");
+			Log("scene loaded: " + name);
 			Load(scenes[index].Value);
 		}
 
@@ -235,7 +235,6 @@ namespace UnityEngine {
 					}
 				}
 			}
-			if(from is Behaviour) ((Behaviour)to).enabled = ((Behaviour)from).enabled;
 		}
 
 		static object Remap(object v, Dictionary<Object, Object> map) {
@@ -372,15 +371,7 @@ namespace UnityEngine {
 
 	public class Behaviour : Component {
 		internal bool live;
-		bool isEnabled = true;
-		public bool enabled {
-			get { return isEnabled; }
-			set {
-				isEnabled = value;
-				if(Engine.loading) return;
-				if(value) Engine.Wake(this); else Engine.Sleep(this);
-			}
-		}
+		public bool enabled = true;
 	}
 
 	public class MonoBehaviour : Behaviour {
