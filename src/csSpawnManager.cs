@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 // puts each wave's monsters a little ahead of the knight
 public class csSpawnManager : MonoBehaviour {
@@ -8,8 +7,6 @@ public class csSpawnManager : MonoBehaviour {
 	public int count = 3;	// monsters per wave
 	public float ahead = 4f, gap = 1f;	// distance of the first from the knight, between them
 	[HideInInspector] public int wave;
-
-	List<csEnemy> made = new List<csEnemy>(), from = new List<csEnemy>();
 
 	static csSpawnManager inst;
 	public static csSpawnManager Inst {
@@ -31,7 +28,7 @@ public class csSpawnManager : MonoBehaviour {
 		Vector3 pos = csGameManager.Inst.playerSc.chTf.position;
 		for(int i = 0; i < count; i++) {
 			bool b = bossWave && i == count - 1;
-			csEnemy e = Get(b ? boss : enemies[Random.Range(0, enemies.Length)]);
+			csEnemy e = csObjectPool.Inst.Get((b ? boss : enemies[Random.Range(0, enemies.Length)]).transform, false).GetComponent<csEnemy>();
 			e.isBoss = b;
 			int m = b ? 5 : 1;
 			csStat s = e.GetComponent<csStat>();
@@ -44,17 +41,5 @@ public class csSpawnManager : MonoBehaviour {
 			csGameManager.Inst.enemyList.Add(e);
 			e.gameObject.SetActive(true);
 		}
-	}
-
-	// a hidden monster made from prefab p, or a new copy
-	csEnemy Get(csEnemy p) {
-		for(int i = 0; i < made.Count; i++) {
-			if(from[i] == p && !made[i].gameObject.activeSelf) { return made[i]; }
-		}
-		csEnemy e = Instantiate(p);
-		e.gameObject.SetActive(false);
-		made.Add(e);
-		from.Add(p);
-		return e;
 	}
 }

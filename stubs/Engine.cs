@@ -90,9 +90,7 @@ namespace UnityEngine {
 
 		static void RunCoroutines(bool endOfFrame) {
 			foreach(Coroutine co in coroutines.ToArray()) {
-				if(co.done) continue;
-				if(co.endOfFrame != endOfFrame || Time.time < co.until || co.frame == Time.frameCount && co.until == 0f && !endOfFrame) continue;
-				co.Advance();
+				if(!co.done && co.Ready(endOfFrame)) co.Advance();
 			}
 			coroutines.RemoveAll(c => c.done);
 		}
@@ -418,6 +416,11 @@ namespace UnityEngine {
 		internal bool done, endOfFrame;
 		internal float until;
 		internal int frame;
+
+		// WaitForEndOfFrame at the frame's end; WaitForSeconds once its time is up; null at the next frame
+		internal bool Ready(bool atEnd) {
+			return atEnd ? endOfFrame : !endOfFrame && Time.time >= until && (until > 0f || frame < Time.frameCount);
+		}
 
 		internal void Advance() {
 			if(done || routine == null || !routine.MoveNext()) {
