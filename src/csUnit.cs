@@ -54,8 +54,8 @@ public class csUnit : MonoBehaviour {
 		hud.position = t.chTf.position;
 		hud.gameObject.SetActive(true);	// first: an inactive object gets no message
 		hud.SendMessage("SetColorCode", code);
-		if(code != 0) { hud.SendMessage("SetLabel", dmg); }
 		if(code == 0) { return; }
+		hud.SendMessage("SetLabel", dmg);
 
 		ts.CHP = Mathf.Max(0, ts.CHP - dmg);
 		t.UpdateHP();
