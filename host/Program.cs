@@ -16,7 +16,7 @@ public class Game {
 		game.Boot();
 		TextReader input = args.Length > 0 ? File.OpenText(args[0]) : Console.In;
 		string line;
-		while((line = input.ReadLine()) != null) game.Run(line);
+		while(!Engine.quit && (line = input.ReadLine()) != null) game.Run(line);
 		return 0;
 	}
 
@@ -92,6 +92,7 @@ public class Game {
 		if(lbl != null) Engine.Log(tf.name + ": " + lbl.text + state);
 		if(spr != null) Engine.Log(tf.name + ": [" + spr.spriteName + " " + spr.fillAmount.ToString("0.##", CultureInfo.InvariantCulture) + "]" + state);
 		if(tk != null) Engine.Log(tf.name + ": [" + tk.spriteName + "]" + state);
+		if(lbl == null && spr == null && tk == null) Engine.Log(tf.name + state);
 		for(int i = 0; i < tf.childCount; i++) Show(tf.GetChild(i));
 	}
 }

@@ -155,7 +155,7 @@ namespace UnityEngine {
 		public static void LoadLevel(int index) { LoadLevel(Engine.SceneName(index)); }
 
 		public static void OpenURL(string url) { Engine.Log("open URL: " + url); }
-		public static void Quit() { Engine.Log("the game quits"); }
+		public static void Quit() { Engine.Log("the game quits"); Engine.quit = true; }
 	}
 
 	public static class SystemInfo {

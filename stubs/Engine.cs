@@ -18,6 +18,7 @@ namespace UnityEngine {
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 		internal static string pendingScene;
 		internal static bool loading;
+		public static bool quit;	// the game called Application.Quit
 
 		public static void Log(string line) { Out.WriteLine(line); }
 
@@ -37,6 +38,7 @@ namespace UnityEngine {
 			Input.Clear();
 			Random.rng = new System.Random(seed);
 			pendingScene = null;
+			quit = false;
 			Application.loadedLevel = 0;
 			Application.loadedLevelName = "";
 		}

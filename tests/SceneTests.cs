@@ -19,9 +19,9 @@ public class SceneTests {
 		// a save that says the slots were bought: the licence check refuses and takes them back
 		foreach(string k in new[] { csWords.SKILL_SLOT_ADD, csWords.NECK_SLOT_ADD, csWords.RING_SLOT_ADD }) csData.Inst.Set(k, true);
 		AN_LicenseManager.Instance.StartLicenseRequest("");
-		p.Run("tap LobbyManager Unlock");
-		for(int i = 0; i < 3; i++) Assert.True(On("fakeSlot" + i) && On("unlock" + i));
-		Assert.False(On("sklSlot") || On("nckSlot") || On("rngSlot"));
+		string[] shown = p.Run("tap LobbyManager Unlock", "tap LobbyManager SelectRoom", "show charaBox").Split('\n');
+		for(int i = 0; i < 3; i++) { Assert.Contains("fakeSlot" + i, shown); Assert.Contains("unlock" + i, shown); }
+		foreach(string n in new[] { "sklSlot", "nckSlot", "rngSlot" }) Assert.Contains(n + " (hidden)", shown);
 	}
 
 	[Fact]
@@ -100,7 +100,14 @@ public class SceneTests {
 		o = p.Run("tap LobbyManager QuitNo QuitBox", "tap LobbyManager QuitYes");
 		Assert.False(On("QuitBox"));
 		Assert.DoesNotContain("quits", o);
-		Assert.Contains("the game quits", p.Run("tap LobbyManager ExitGame QuitBox", "wait 0.2", "tap LobbyManager QuitYes"));
+		// quitting ends the start program: the command after it is not read
+		string f = Path.GetTempFileName();
+		File.WriteAllLines(f, new[] { "tap LobbyManager ExitGame QuitBox", "wait 0.2", "tap LobbyManager QuitYes", "tap LobbyManager AddGold 5" });
+		int from = p.Out.GetStringBuilder().Length;
+		Assert.Equal(0, Game.Main(new[] { f }));
+		File.Delete(f);
+		o = p.Out.ToString().Substring(from);
+		Assert.EndsWith("the game quits\n", o);
 	}
 
 	[Fact]
