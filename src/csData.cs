@@ -239,6 +239,7 @@ public class csData : MonoBehaviour {
 
 		if(!GetBool("TUTORIAL")) {
 			ObscuredPrefs.DeleteAll();
+			Set("TUTORIAL", true);
 		}
 
 		if(GetInt("INITIALIZE") == 0) {

@@ -686,6 +686,7 @@ public class csGameManager : MonoBehaviour {
 	
 	// restart game
 	public void RetryBtn()	{ 
+		Time.timeScale = 1f;
 		Application.LoadLevel( Application.loadedLevel ); 
 	}
 	

@@ -36,6 +36,13 @@ public class csMusic : MonoBehaviour {
 		}
 	}
 
+	// a scene loaded after the fail's music: the game's music again
+	void OnLevelWasLoaded(int level) {
+		if(src.clip != bgms[0]) {
+			ChangeBgm(1, 0, 1f, true);
+		}
+	}
+
 	// switch to bgm id, the old one fading out over fade seconds
 	public void ChangeBgm(int fade, int id, float volume, bool loop) {
 		StopCoroutine("FadeOut");

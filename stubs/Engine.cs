@@ -113,6 +113,7 @@ namespace UnityEngine {
 			}
 			Log("scene loaded: " + name);
 			Load(scenes[index].Value);
+			foreach(MonoBehaviour mb in Live<MonoBehaviour>()) Call(mb, "OnLevelWasLoaded", index, true);
 		}
 
 		internal static IEnumerable<T> Live<T>() where T : Component {

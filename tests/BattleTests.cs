@@ -138,11 +138,13 @@ public class BattleTests {
 		Assert.Equal(long.Parse(Gm.scoreSc.scoreLbl.text.Replace(",", "")), csData.Inst.GetLong(csWords.HIGHEST));
 		long h = csData.Inst.GetLong(csWords.HIGHEST);
 		Assert.True(h >= 31);
-		// again from the stage's start; a lower score keeps the best
-		p.Run("tap GameManager RetryBtn", "wait 1", "tap GameManager TapToStart");
+		// again from the stage's start, to the game's music; a lower score keeps the best
+		Assert.Contains("sound: bgm0 at 1, looping", p.Run("tap GameManager RetryBtn", "wait 1", "tap GameManager TapToStart"));
 		Assert.Equal(26, csSpawnManager.Inst.wave);
 		Assert.True(Until(p, () => On("failBox")));
 		Assert.Equal(h, csData.Inst.GetLong(csWords.HIGHEST));
+		// the next launch finds the save
+		Assert.Equal(25, (int)new GameObject("Data").AddComponent<csData>().wave);
 	}
 
 	[Fact]

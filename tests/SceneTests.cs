@@ -80,9 +80,12 @@ public class SceneTests {
 		Assert.NotEqual("", p.Run("tap GameManager ResumeBtn", "wait 5"));
 		Assert.False(On("pauseBox"));
 		Assert.NotEqual(x, pl.position.x);
-		p.Run("tap GameManager RetryBtn", "wait 0.1");
+		// retry from the pause box: the new battle runs
+		p.Run("tap GameManager PauseBtn", "tap GameManager RetryBtn", "wait 0.1");
 		Assert.True(On("tapToStartLbl"));
 		Assert.Equal(0f, G("Player").transform.position.x);
+		p.Run("tap GameManager TapToStart", "wait 1");
+		Assert.True(G("Player").transform.position.x > 0f);
 		// main from the pause box: time runs again, the lobby through load
 		p.Run("tap GameManager PauseBtn", "tap GameManager MainBtn", "wait 1");
 		Assert.Equal("lobby", Level);
