@@ -1,4 +1,4 @@
-// Issue 4: the battle's own classes, played through the start program from TapToStart to the fail box.
+// The battle's own classes, played through the start program from TapToStart to the fail box.
 using System;
 using System.Collections.Generic;
 using System.Linq;

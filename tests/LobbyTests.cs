@@ -1,4 +1,4 @@
-// The lobby: settings, gem store, Korean letters (issue 3); the character room's inventory and upgrades (issue 5).
+// The lobby: settings, gem store, Korean letters; the character room's inventory and upgrades.
 using UnityEngine;
 using Xunit;
 

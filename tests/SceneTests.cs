@@ -1,4 +1,4 @@
-// The scenes through the start program, as a player plays them (issue 6): lobby, load, battle, story, item scene, boxes, ads, links.
+// The scenes through the start program, as a player plays them: lobby, load, battle, story, item scene, boxes, ads, links.
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -32,7 +32,7 @@ public class SceneTests {
 		string o = p.Run("wait 1");
 		Assert.Equal("battle", Level);
 		Assert.Contains("tapToStartLbl: tap to start", o);
-		Assert.Contains("battle", o);	// the scene loaded is printed (issue 2)
+		Assert.Contains("battle", o);	// the scene loaded is printed
 		p.Run("tap GameManager TapToStart", "wait 3");
 		Assert.False(On("tapToStartLbl"));
 		Assert.True(G("Player").transform.position.x > 0f);
