@@ -508,31 +508,31 @@ public class csData : MonoBehaviour {
 		//장착되지 않았을 때(이벤트가 발생했는데 만약 한레벨에서 두 아이템이 발생하고 건너뛰지 않아서 한 아이템이 장착되면 남은 하나는 return되기 때문에 Quant가 up되지 않음)
 		int acce0 = GetInt(csWords.RING0_EQUIPPED);
 		int acce1 = GetInt(csWords.RING1_EQUIPPED);
-		int wave = kill;
+		int kills = kill;
 		
 		//레벨체크
-		if(wave >= 10000) {
+		if(kills >= 10000) {
 			if((acce1 != 4 && acce0 != 4) && GetInt(csWords.RING_QUANT + 4) == 0) {
 				csGooglePlay.Inst.UnlockAcheive("YOUR_ACHIEVEMENT_ID_RING4");
 				itemEvent = true;
 				itemString = "ring4";
 				Set(csWords.RING_QUANT + 4, 1);
 			}
-		} else if(wave >= 5000) {
+		} else if(kills >= 5000) {
 			if((acce1 != 3 && acce0 != 3) && GetInt(csWords.RING_QUANT + 3) == 0) {
 				csGooglePlay.Inst.UnlockAcheive("YOUR_ACHIEVEMENT_ID_RING3");
 				itemEvent = true;
 				itemString = "ring3";
 				Set(csWords.RING_QUANT + 3, 1);
 			}
-		} else if(wave >= 2000) {
+		} else if(kills >= 2000) {
 			if((acce1 != 2 && acce0 != 2) && GetInt(csWords.RING_QUANT + 2) == 0) {
 				csGooglePlay.Inst.UnlockAcheive("YOUR_ACHIEVEMENT_ID_RING2");
 				itemEvent = true;
 				itemString = "ring2";
 				Set(csWords.RING_QUANT + 2, 1);
 			}
-		} else if(wave >= 500 && (acce1 != 1 && acce0 != 1) && GetInt(csWords.RING_QUANT + 1) == 0) {
+		} else if(kills >= 500 && (acce1 != 1 && acce0 != 1) && GetInt(csWords.RING_QUANT + 1) == 0) {
 			csGooglePlay.Inst.UnlockAcheive("YOUR_ACHIEVEMENT_ID_RING1");
 			itemEvent = true;
 			itemString = "ring1";
@@ -587,8 +587,8 @@ public class csData : MonoBehaviour {
 	//-----------------------------------------------------------------------
 	
 	#region 오본&PlayerPref추가함수 
-	public void Set(string key, long b) {
-		ObscuredPrefs.SetLong(key, b);
+	public void Set(string key, long value) {
+		ObscuredPrefs.SetLong(key, value);
 	}
 
 	public void Set(string key, int value) {

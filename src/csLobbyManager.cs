@@ -117,20 +117,20 @@ public class csLobbyManager : MonoBehaviour
     public void Unlock()
     {
         int yy = -200;
-        bool isUnlked = csData.Inst.GetBool(csWords.SKILL_SLOT_ADD);
-        sklSlot.SetActive(isUnlked);
-        fakeSlots[0].SetActive(!isUnlked);
-        unlocks[0].SetActive(!isUnlked);
+        bool isUnlocked = csData.Inst.GetBool(csWords.SKILL_SLOT_ADD);
+        sklSlot.SetActive(isUnlocked);
+        fakeSlots[0].SetActive(!isUnlocked);
+        unlocks[0].SetActive(!isUnlocked);
 
-        isUnlked = csData.Inst.GetBool(csWords.NECK_SLOT_ADD);
-        nckSlot.SetActive(isUnlked);
-        fakeSlots[1].SetActive(!isUnlked);
-        unlocks[1].SetActive(!isUnlked);
+        isUnlocked = csData.Inst.GetBool(csWords.NECK_SLOT_ADD);
+        nckSlot.SetActive(isUnlocked);
+        fakeSlots[1].SetActive(!isUnlocked);
+        unlocks[1].SetActive(!isUnlocked);
 
-        isUnlked = csData.Inst.GetBool(csWords.RING_SLOT_ADD);
-        rngSlot.SetActive(isUnlked);
-        fakeSlots[2].SetActive(!isUnlked);
-        unlocks[2].SetActive(!isUnlked);
+        isUnlocked = csData.Inst.GetBool(csWords.RING_SLOT_ADD);
+        rngSlot.SetActive(isUnlocked);
+        fakeSlots[2].SetActive(!isUnlocked);
+        unlocks[2].SetActive(!isUnlocked);
         
         for (int i = 0; i < unlocks.Length; i++)
         {
@@ -197,21 +197,21 @@ public class csLobbyManager : MonoBehaviour
         int r1 = csData.Inst.GetInt(csWords.RING1_EQUIPPED);
         int n1 = csData.Inst.GetInt(csWords.NECK1_EQUIPPED);
 
-        int b0 = csData.Inst.GetInt(csWords.MAGIC0_EQUIPPED);
-        int b1 = csData.Inst.GetInt(csWords.MAGIC1_EQUIPPED);
-        int d0 = csData.Inst.GetInt(csWords.POWER0_EQUIPPED);
-        int d1 = csData.Inst.GetInt(csWords.POWER1_EQUIPPED);
+        int m0 = csData.Inst.GetInt(csWords.MAGIC0_EQUIPPED);
+        int m1 = csData.Inst.GetInt(csWords.MAGIC1_EQUIPPED);
+        int p0 = csData.Inst.GetInt(csWords.POWER0_EQUIPPED);
+        int p1 = csData.Inst.GetInt(csWords.POWER1_EQUIPPED);
 
         int hl = csData.Inst.GetInt(csWords.LEVEL_HEAD);
         int tl = csData.Inst.GetInt(csWords.LEVEL_TORSO);
         int al = csData.Inst.GetInt(csWords.LEVEL_ARM);
-        int bl = csData.Inst.GetInt(csWords.LEVEL_LEG);
-		int ll = csData.Inst.GetInt(csWords.LEVEL_SWORD);
+        int ll = csData.Inst.GetInt(csWords.LEVEL_LEG);
+		int sl = csData.Inst.GetInt(csWords.LEVEL_SWORD);
 
 
         hp += tl * csData.Inst.TorsoHpAmt;
-        at += al * csData.Inst.ArmAtAmt + ll * csData.Inst.SwdAtAmt;
-        df += bl * csData.Inst.LegDfAmt;
+        at += al * csData.Inst.ArmAtAmt + sl * csData.Inst.SwdAtAmt;
+        df += ll * csData.Inst.LegDfAmt;
 
         string sps = string.Empty;
 
@@ -384,17 +384,17 @@ public class csLobbyManager : MonoBehaviour
         ring1IconSpr.SetSprite(ringStr + r1);
         neck1IconSpr.SetSprite(neckStr + n1);
 
-        skl0IconSpr.SetSprite(skillStr + b0);
-        skl1IconSpr.SetSprite(skillStr + b1);
-        pwr0IconSpr.SetSprite(powerStr + d0);
-        pwr1IconSpr.SetSprite(powerStr + d1);
+        skl0IconSpr.SetSprite(skillStr + m0);
+        skl1IconSpr.SetSprite(skillStr + m1);
+        pwr0IconSpr.SetSprite(powerStr + p0);
+        pwr1IconSpr.SetSprite(powerStr + p1);
 
         headIconSpr.SetSprite(csData.Inst.GetHeadSprite(hl));
         torsoIconSpr.SetSprite(csData.Inst.GetTorsoSprite(tl));
         armIconSpr.SetSprite(csData.Inst.GetArmSprite(al));
-        legIconSpr.SetSprite(csData.Inst.GetLegSprite(bl));
-        swdIconSpr.SetSprite(csData.Inst.GetSwordSprite(ll));
-        csData.Inst.LevelCheck(hl + tl + al + bl + ll);
+        legIconSpr.SetSprite(csData.Inst.GetLegSprite(ll));
+        swdIconSpr.SetSprite(csData.Inst.GetSwordSprite(sl));
+        csData.Inst.LevelCheck(hl + tl + al + ll + sl);
     }
 
 
@@ -668,20 +668,20 @@ public class csLobbyManager : MonoBehaviour
     {
         csInventory.Inst.InitInventory();
         istate = ITEM_STATE.HEAD;
-        int hedLv = csData.Inst.GetInt(csWords.LEVEL_HEAD);
-        SetTapIcons(csData.Inst.GetHeadSprite(hedLv), -24, "empty");
-        ShowHead(hedLv);
-        csInventory.Inst.UpgradeCostUpdate(hedLv);
+        int headLv = csData.Inst.GetInt(csWords.LEVEL_HEAD);
+        SetTapIcons(csData.Inst.GetHeadSprite(headLv), -24, "empty");
+        ShowHead(headLv);
+        csInventory.Inst.UpgradeCostUpdate(headLv);
     }
 
     public void SelectTorso()
     {
         csInventory.Inst.InitInventory();
         istate = ITEM_STATE.TORSO;
-        int cloLv = csData.Inst.GetInt(csWords.LEVEL_TORSO);
-        SetTapIcons(csData.Inst.GetTorsoSprite(cloLv), 0, "empty");
-        ShowUpgradeInfo(cloLv, csData.Inst.TorsoHpAmt, csInfo.Inst.GetHpLetter());
-        csInventory.Inst.UpgradeCostUpdate(cloLv);
+        int torsoLv = csData.Inst.GetInt(csWords.LEVEL_TORSO);
+        SetTapIcons(csData.Inst.GetTorsoSprite(torsoLv), 0, "empty");
+        ShowUpgradeInfo(torsoLv, csData.Inst.TorsoHpAmt, csInfo.Inst.GetHpLetter());
+        csInventory.Inst.UpgradeCostUpdate(torsoLv);
     }
 
     public void SelectArm()
@@ -689,10 +689,10 @@ public class csLobbyManager : MonoBehaviour
         csInventory.Inst.InitInventory();
         istate = ITEM_STATE.ARM;
 
-        int bodLv = csData.Inst.GetInt(csWords.LEVEL_ARM);
-        SetTapIcons(csData.Inst.GetArmSprite(bodLv), 0, "empty");
-        ShowUpgradeInfo(bodLv, csData.Inst.ArmAtAmt, csInfo.Inst.GetAtkLetter());
-        csInventory.Inst.UpgradeCostUpdate(bodLv);
+        int armLv = csData.Inst.GetInt(csWords.LEVEL_ARM);
+        SetTapIcons(csData.Inst.GetArmSprite(armLv), 0, "empty");
+        ShowUpgradeInfo(armLv, csData.Inst.ArmAtAmt, csInfo.Inst.GetAtkLetter());
+        csInventory.Inst.UpgradeCostUpdate(armLv);
     }
 
     public void SelectLeg()
@@ -700,10 +700,10 @@ public class csLobbyManager : MonoBehaviour
         csInventory.Inst.InitInventory();
         istate = ITEM_STATE.LEG;
 
-        int trkLv = csData.Inst.GetInt(csWords.LEVEL_LEG);
-        SetTapIcons(csData.Inst.GetLegSprite(trkLv), 0, "empty");
-        ShowUpgradeInfo(trkLv, csData.Inst.LegDfAmt, csInfo.Inst.GetDefLetter());
-        csInventory.Inst.UpgradeCostUpdate(trkLv);
+        int legLv = csData.Inst.GetInt(csWords.LEVEL_LEG);
+        SetTapIcons(csData.Inst.GetLegSprite(legLv), 0, "empty");
+        ShowUpgradeInfo(legLv, csData.Inst.LegDfAmt, csInfo.Inst.GetDefLetter());
+        csInventory.Inst.UpgradeCostUpdate(legLv);
     }
 
     public void SelectSword()
@@ -733,10 +733,10 @@ public class csLobbyManager : MonoBehaviour
     {
         csInventory.Inst.InitInventory();
         istate = ITEM_STATE.MAGIC1;
-        int s0 = csData.Inst.GetInt(csWords.MAGIC1_EQUIPPED);
-        int lvl = csData.Inst.GetInt(csWords.LEVEL_SKILL + s0);
-        SetTapIcons(skillStr + s0, 0, skillStr + s0);
-        ShowUpgradeInfo(s0, lvl);
+        int s1 = csData.Inst.GetInt(csWords.MAGIC1_EQUIPPED);
+        int lvl = csData.Inst.GetInt(csWords.LEVEL_SKILL + s1);
+        SetTapIcons(skillStr + s1, 0, skillStr + s1);
+        ShowUpgradeInfo(s1, lvl);
         csInventory.Inst.UpgradeCostUpdate(lvl);
         csInventory.Inst.ShowItemInTheInventory();
     }
@@ -745,22 +745,22 @@ public class csLobbyManager : MonoBehaviour
     {
         csInventory.Inst.InitInventory();
         istate = ITEM_STATE.POWER0;
-        int i0 = csData.Inst.GetInt(csWords.POWER0_EQUIPPED);
-        SetTapIcons(powerStr + i0, 0, powerStr + i0);
+        int p0 = csData.Inst.GetInt(csWords.POWER0_EQUIPPED);
+        SetTapIcons(powerStr + p0, 0, powerStr + p0);
         csInventory.Inst.ShowItemInTheInventory();
         csInventory.Inst.UpgradeCostUpdate(0);
-        ShowUpgradeInfo(i0);
+        ShowUpgradeInfo(p0);
     }
 
     public void SelectPower1()
     {
         csInventory.Inst.InitInventory();
         istate = ITEM_STATE.POWER1;
-        int i0 = csData.Inst.GetInt(csWords.POWER1_EQUIPPED);
-        SetTapIcons(powerStr + i0, 0, powerStr + i0);
+        int p1 = csData.Inst.GetInt(csWords.POWER1_EQUIPPED);
+        SetTapIcons(powerStr + p1, 0, powerStr + p1);
         csInventory.Inst.ShowItemInTheInventory();
         csInventory.Inst.UpgradeCostUpdate(0);
-        ShowUpgradeInfo(i0);
+        ShowUpgradeInfo(p1);
     }
 
     public void SelectRing()
@@ -778,11 +778,11 @@ public class csLobbyManager : MonoBehaviour
     {
         csInventory.Inst.InitInventory();
         istate = ITEM_STATE.RING1;
-        int r0 = csData.Inst.GetInt(csWords.RING1_EQUIPPED);
-        SetTapIcons(ringStr + r0, 0, ringStr + r0);
+        int r1 = csData.Inst.GetInt(csWords.RING1_EQUIPPED);
+        SetTapIcons(ringStr + r1, 0, ringStr + r1);
         csInventory.Inst.ShowItemInTheInventory();
         csInventory.Inst.UpgradeCostUpdate(0);
-        ShowUpgradeInfo(r0);
+        ShowUpgradeInfo(r1);
     }
 
     public void SelectNeck()
@@ -800,11 +800,11 @@ public class csLobbyManager : MonoBehaviour
     {
         csInventory.Inst.InitInventory();
         istate = ITEM_STATE.NECK1;
-        int n0 = csData.Inst.GetInt(csWords.NECK1_EQUIPPED);
-        SetTapIcons(neckStr + n0, 0, neckStr + n0);
+        int n1 = csData.Inst.GetInt(csWords.NECK1_EQUIPPED);
+        SetTapIcons(neckStr + n1, 0, neckStr + n1);
         csInventory.Inst.ShowItemInTheInventory();
         csInventory.Inst.UpgradeCostUpdate(0);
-        ShowUpgradeInfo(n0);
+        ShowUpgradeInfo(n1);
     }
 
     void SetTapIcons(string str0, int i, string str1)
