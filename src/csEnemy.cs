@@ -107,7 +107,7 @@ public class csEnemy : csUnit {
 		csGameManager.Inst.scoreSc.ScoreUpdate(csSpawnManager.Inst.wave * id);
 
 		//이런 골드를 드랍해주에에엥!
-		csGameManager.Inst.CoinCoin(statSc.Gold, chTf.position);
+		csGameManager.Inst.DropCoins(statSc.Gold, chTf.position);
 
 		//죽었으니 프인터야~잘가~
 		csGameManager.Inst.enemyList.Remove(this);

@@ -147,8 +147,8 @@ public class csGameManager : MonoBehaviour {
 					barrelBreak++;
 					Transform tf = col.transform;
 					
-					KeyKey(tf.position);
-					CoinCoin(chestGold, tf.position);
+					DropKey(tf.position);
+					DropCoins(chestGold, tf.position);
 					
 					col.gameObject.SetActive(false);
 					scoreSc.ScoreUpdate(csSpawnManager.Inst.wave);
@@ -178,8 +178,8 @@ public class csGameManager : MonoBehaviour {
 					pumpkinBreak++;
 					Transform tf = col.transform;
 					
-					KeyKey(tf.position);
-					CoinCoin(chestGold, tf.position);
+					DropKey(tf.position);
+					DropCoins(chestGold, tf.position);
 					float random = Random.Range(0f, 1f);
 					if(random < 0.035f) {
 						for(int i=0; i<2; i++) {
@@ -583,7 +583,7 @@ public class csGameManager : MonoBehaviour {
 	}
 	
 	// by chance, amount of key increases upon breaking barrels
-	public void KeyKey(Vector3 vec)
+	public void DropKey(Vector3 vec)
 	{
 		float random = Random.Range(0f, 1f);
 		if(random < csData.Inst.ChanceTokey) {
@@ -599,7 +599,7 @@ public class csGameManager : MonoBehaviour {
 	
 	// coins generate depending on the amount of gold
 	// by using accumulated gold + a fixed amount of gold, gold text can be seen changing
-	public void CoinCoin(int gold, Vector3 vec)
+	public void DropCoins(int gold, Vector3 vec)
 	{
 		acquiredGold += gold;
 		GoldUpdate();

@@ -86,7 +86,7 @@ public class BattleTests {
 		Assert.Contains("goldLbl: 60\n", o);
 		Assert.False(On("pumpkin0"));
 		// a key, by chance as from a barrel
-		while(Gm.keyLbl.text == "0") Gm.KeyKey(Vector3.zero);
+		while(Gm.keyLbl.text == "0") Gm.DropKey(Vector3.zero);
 		Assert.True(On("key(Clone)"));
 		int keys = int.Parse(Gm.keyLbl.text);
 		Assert.True(Until(p, () => Knight.CHP < Knight.MHP));
