@@ -110,68 +110,68 @@ public class csData : MonoBehaviour {
 	}
 
 	public int BasicHP {
-		get{ return (int)basicHp;}
+		get{ return basicHp;}
 	}
 	
 	public int BasicSp {
-		get{ return (int)basicSp;}
+		get{ return basicSp;}
 	}
 	
 	public int BasicAt {
-		get{ return (int)basicAt;}
+		get{ return basicAt;}
 	}
 	
 	public int BasicDf {
-		get{ return (int)basicDf;}
+		get{ return basicDf;}
 	}
 	
 	public int BasicLk {
-		get{ return (int)basicLk;}
+		get{ return basicLk;}
 	}
 	
 	public int TorsoHpAmt {
-		get{ return (int)torsoHpAmt;}
+		get{ return torsoHpAmt;}
 	}
 	
 	public int ArmAtAmt {
-		get{ return (int)armAtAmt;}
+		get{ return armAtAmt;}
 	}
 	
 	public int LegDfAmt {
-		get{ return (int)legDfAmt;}
+		get{ return legDfAmt;}
 	}
 	
 	public int SwdAtAmt {
-		get{ return (int)swdAtAmt;}
+		get{ return swdAtAmt;}
 	}
 	
 	public int Pet0Pwr {
-		get{ return (int)pet0Pwr;}
+		get{ return pet0Pwr;}
 	}
 	
 	public int Pet1Pwr {
 		
-		get{ return (int)pet1Pwr;}
+		get{ return pet1Pwr;}
 	}
 	
 	public int Pet2Pwr {
-		get{ return (int)pet2Pwr;}
+		get{ return pet2Pwr;}
 	}
 	
 	public int NumOfMagic {
-		get{ return (int)numOfMagic;}
+		get{ return numOfMagic;}
 	}
 	
 	public float Pet0Chance {
-		get{ return (float)pet0Chance;}
+		get{ return pet0Chance;}
 	}
 	
 	public float Pet1Chance {
-		get{ return (float)pet1Chance;}
+		get{ return pet1Chance;}
 	}
 	
 	public float Pet2Chance {
-		get{ return (float)pet2Chance;}
+		get{ return pet2Chance;}
 	}
 	
 	public float ChanceTokey {
@@ -302,24 +302,24 @@ public class csData : MonoBehaviour {
 	public int GetNumberOfItem() {
 		switch(csLobbyManager.Inst.istate) {
 		case csLobbyManager.ITEM_STATE.NECK0:
-			return (int)numOfNeck;
+			return numOfNeck;
 		case csLobbyManager.ITEM_STATE.RING0:
-			return (int)numOfRing;
+			return numOfRing;
 			
 		case csLobbyManager.ITEM_STATE.NECK1:
-			return (int)numOfNeck;
+			return numOfNeck;
 		case csLobbyManager.ITEM_STATE.RING1:
-			return (int)numOfRing;
+			return numOfRing;
 		
 		case csLobbyManager.ITEM_STATE.MAGIC0:
-			return (int)numOfMagic;
+			return numOfMagic;
 		case csLobbyManager.ITEM_STATE.MAGIC1:
-			return (int)numOfMagic;
+			return numOfMagic;
 			
 		case csLobbyManager.ITEM_STATE.POWER0:
-			return (int)numOfPower;
+			return numOfPower;
 		case csLobbyManager.ITEM_STATE.POWER1:
-			return (int)numOfPower;
+			return numOfPower;
 		default:
 			return 0;
 		}
@@ -331,17 +331,17 @@ public class csData : MonoBehaviour {
 	public int GetMagicPower(int id)  {
 		switch(id) {
 		case 1:
-			return (int)skl1PwrAmt;
+			return skl1PwrAmt;
 		case 2:
-			return (int)skl2PwrAmt;
+			return skl2PwrAmt;
 		case 3:
-			return (int)skl3PwrAmt;
+			return skl3PwrAmt;
 		case 4:
-			return (int) skl4PwrAmt;
+			return skl4PwrAmt;
 		case 5:
-			return (int)skl5PwrAmt;
+			return skl5PwrAmt;
 		case 6:
-			return (int)skl6PwrAmt;
+			return skl6PwrAmt;
 		default:
 			return 0;
 		}

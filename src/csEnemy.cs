@@ -134,8 +134,7 @@ public class csEnemy : csUnit {
 	void ShowSoul() {
 		Transform soul = csObjectPool.Inst.GetSoul();
 		soul.position = chTf.position;
-		GameObject soulGo = soul.gameObject;
-		soulGo.SetActive(true);
+		soul.gameObject.SetActive(true);
 	}
 
 	void HideBody() {
@@ -143,8 +142,7 @@ public class csEnemy : csUnit {
 	}
 	
 	protected override void UpdateHP() {
-		float width = (float)statSc.CHP / (float)statSc.MHP;
-		hpRect.width = width;
+		hpRect.width = (float)statSc.CHP / statSc.MHP;
 		hpBar.ClipRect = hpRect;
 	}
 	

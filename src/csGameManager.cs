@@ -187,8 +187,7 @@ public class csGameManager : MonoBehaviour {
 							Inst.GemUpdate();
 							Transform temp = csObjectPool.Inst.GetItem(0);
 							temp.position = clickPos;
-							GameObject go = temp.gameObject;
-							go.SetActive(true);
+							temp.gameObject.SetActive(true);
 						}
 					}
 					col.gameObject.SetActive(false);
@@ -308,7 +307,7 @@ public class csGameManager : MonoBehaviour {
 		csData.Inst.Set(csWords.KILL, csData.Inst.kill);
 
 		int wave = Mathf.FloorToInt( (csSpawnManager.Inst.wave - 1) * 0.04f) * csData.Inst.WavePerStage;
-		csData.Inst.wave = (CodeStage.AntiCheat.ObscuredTypes.ObscuredInt)wave;
+		csData.Inst.wave = wave;
 		csData.Inst.Set(csWords.WAVE, (int)csData.Inst.wave);
 		csData.Inst.WaveCheck(wave);
 		csData.Inst.DeathCheck();
@@ -592,8 +591,7 @@ public class csGameManager : MonoBehaviour {
 			
 			Transform tf = csObjectPool.Inst.GetItem(1);
 			tf.position = vec;
-			GameObject go = tf.gameObject;
-			go.SetActive(true);
+			tf.gameObject.SetActive(true);
 		}
 	}
 	

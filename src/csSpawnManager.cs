@@ -19,7 +19,7 @@ public class csSpawnManager : MonoBehaviour {
 	}
 
 	void Start() {
-		wave = (int)csData.Inst.wave;
+		wave = csData.Inst.wave;
 	}
 
 	public void Spawn() {
