@@ -41,7 +41,7 @@ public static class Scenes {
 		Obj("QuitBox", ui, false);
 		Obj("CreditBox", ui, false);
 		Transform store = Obj("GemStore", ui).transform;
-		for(int i = 0; i < 6; i++) {
+		for(int i = 0; i < lm.payLbls.Length; i++) {
 			Obj(i.ToString(), store);
 			lm.payLbls[i] = Add<UILabel>("pay" + i, store);
 		}
@@ -81,7 +81,7 @@ public static class Scenes {
 		lm.neck1IconSpr = Add<tk2dSprite>("neck1Icon", lm.nckSlot.transform);
 		lm.rngSlot = Obj("rngSlot", chara);
 		lm.ring1IconSpr = Add<tk2dSprite>("ring1Icon", lm.rngSlot.transform);
-		for(int i = 0; i < 3; i++) {
+		for(int i = 0; i < lm.fakeSlots.Length; i++) {
 			lm.fakeSlots[i] = Obj("fakeSlot" + i, chara);
 			lm.unlocks[i] = Obj("unlock" + i, chara);
 		}
@@ -147,7 +147,7 @@ public static class Scenes {
 		csObjectPool pool = Obj("ObjectPool").AddComponent<csObjectPool>();
 		Transform pt = pool.transform;
 		pool.coins = new Transform[6];
-		for(int i = 0; i < 6; i++) pool.coins[i] = Obj("coin" + i, pt, false).transform;
+		for(int i = 0; i < pool.coins.Length; i++) pool.coins[i] = Obj("coin" + i, pt, false).transform;
 		pool.items = new[] { Obj("gem", pt, false).transform, Obj("key", pt, false).transform };
 		pool.soul = Obj("soul", pt, false).transform;
 		pool.hud = Add<UILabel>("hud", pt, false).transform;

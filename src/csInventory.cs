@@ -42,9 +42,9 @@ public class csInventory : MonoBehaviour {
 
 	// level key of the selected part; null: nothing to upgrade
 	string LvlKey() {
-		int s = (int)csLobbyManager.Inst.istate;
-		if(s >= 1 && s <= 5) { return lvls[s - 1]; }
-		int id = (s == 10 || s == 11) ? csData.Inst.GetInt(eqs[s - 6]) : 0;
+		csLobbyManager.ITEM_STATE s = csLobbyManager.Inst.istate;
+		if(s >= csLobbyManager.ITEM_STATE.HEAD && s <= csLobbyManager.ITEM_STATE.SWORD) { return lvls[s - csLobbyManager.ITEM_STATE.HEAD]; }
+		int id = (s == csLobbyManager.ITEM_STATE.MAGIC0 || s == csLobbyManager.ITEM_STATE.MAGIC1) ? csData.Inst.GetInt(eqs[Slot]) : 0;
 		return id > 0 ? csWords.LEVEL_SKILL + id : null;
 	}
 
@@ -101,7 +101,7 @@ public class csInventory : MonoBehaviour {
 	void Refresh() {
 		csLobbyManager lm = csLobbyManager.Inst;
 		lm.DisplayCharaInfo();
-		lm.SendMessage(selects[(int)lm.istate - 1]);
+		lm.SendMessage(selects[lm.istate - csLobbyManager.ITEM_STATE.HEAD]);
 		lm.ButtonClick();
 	}
 }
